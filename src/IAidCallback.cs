@@ -1,0 +1,6 @@
+public interface IAidCallback {
+	/// <summary>
+	/// Implementers receive all parameters encoded as one JSON string.
+	/// </summary>
+	void CallbackAction (string iJsonParameters);
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class NormalEndMessageBack : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	/// <summary>
+	/// Animation event. Expects NormalEndMessageCommon two levels up. Lets the screen take a tap
+	/// and shows the arrow.
+	/// </summary>
+	void actionEnd()
+	{
+		GameObject secondParent = gameObject.transform.parent.gameObject;
+		GameObject parent = secondParent.gameObject.transform.parent.gameObject;
+		NormalEndMessageCommon normalEndMessage = parent.GetComponent<NormalEndMessageCommon> ();
+		normalEndMessage.touchFlag = true;
+		normalEndMessage.nextArrow.SetActive (true);
+	}
+}

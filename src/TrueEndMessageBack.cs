@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class TrueEndMessageBack : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	/// <summary>
+	/// Animation event. Expects TrueEndMessageCommon two levels up. Enables tapping and the arrow.
+	/// </summary>
+	void actionEnd()
+	{
+		GameObject secondParent = gameObject.transform.parent.gameObject;
+		GameObject parent = secondParent.gameObject.transform.parent.gameObject;
+		TrueEndMessageCommon trueEndMessage = parent.GetComponent<TrueEndMessageCommon> ();
+		trueEndMessage.touchFlag = true;
+		trueEndMessage.nextArrow.SetActive (true);
+	}
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Reads MoveMapList into move_map_list, one entry per array element in document order.
+/// </summary>
+public class XmlDataManager
+{
+	public List<List<int>> move_map_list;
+	public List<List<List<string>>> speak_text_list;
+
+	public void initList()
+	{
+		move_map_list = new List<List<int>>();
+		createList();
+	}
+	private void createList()
+	{
+		string resourceName = "XmlFile/MoveMapList";
+		TextAsset xmlfile = (TextAsset)Resources.Load(resourceName);
+		//xmlファイルを扱うための用意
+		XmlTextReader reader = new XmlTextReader(new StringReader(xmlfile.text));
+		// With no resolver, parsing never fetches external entities or DTDs.
+		reader.XmlResolver = null;
+		XmlDocument xmldoc = new XmlDocument();
+		xmldoc.XmlResolver = null;
+		xmldoc.Load(reader);
+		XmlElement element = xmldoc.DocumentElement;
+		//各行を取得
+		XmlNodeList arrNodeList = element.SelectNodes("array");
+		//arrの中に行をとってくる
+		foreach (XmlNode arr in arrNodeList) {
+			// Each array needs at least three integer string children. Extra children are ignored.
+			// Fewer or non-numeric children throw.
+			XmlNodeList oneStageDataList = arr.SelectNodes("string");
+			//リストを作成(1ステージの情報は3つ)
+			List<int> oneStageList = new List<int>();
+			//x座標
+			oneStageList.Add(int.Parse(oneStageDataList.Item(0).InnerText));
+			//y座標
+			oneStageList.Add(int.Parse(oneStageDataList.Item(1).InnerText));
+			//z座標
+			oneStageList.Add(int.Parse(oneStageDataList.Item(2).InnerText));
+
+			move_map_list.Add(oneStageList);
+		}
+	}
+}
