@@ -146,14 +146,14 @@ public static class Program
 	/// <summary>Prints the scenes, each active object that shows something, and the game's tiles and clock.</summary>
 	static void Look()
 	{
-		Engine.Print("scenes: " + string.Join(", ", Engine.LoadedScenes.Where(scene => Engine.Objects.Any(o => o.scene == scene))));
+		Engine.Print("scenes: " + string.Join(", ", Engine.LoadedScenes.Distinct().Where(scene => Engine.Objects.Any(o => o.scene == scene))));
 		foreach (GameObject go in Engine.Objects.Where(o => o.activeInHierarchy && !IsTile(o)))
 		{
 			List<string> shown = new List<string>();
 			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
-			if (sprite != null && sprite.sprite != null)
+			if (sprite != null)
 			{
-				shown.Add("sprite " + sprite.sprite.name);
+				shown.Add(sprite.sprite == null ? "picture" : "sprite " + sprite.sprite.name);
 			}
 			if (sprite != null && sprite.color.a == 0)
 			{
@@ -206,7 +206,8 @@ public static class Program
 			}
 			Engine.Print(row);
 		}
-		Engine.Print("hero at " + heroX + "," + heroY + " order " + hero.GetComponent<SpriteRenderer>().sortingOrder);
+		Vector3 camera = game.mainCameraOwner.transform.position;
+		Engine.Print("hero at " + heroX + "," + heroY + " order " + hero.GetComponent<SpriteRenderer>().sortingOrder + ", camera at " + camera.x + "," + camera.y);
 		string clock = string.Empty;
 		string colour = string.Empty;
 		foreach (GameObject view in new[] { game.timeView1, game.timeView2, game.timeView3, game.timeView4 }.Where(v => v.activeInHierarchy))
