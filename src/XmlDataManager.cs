@@ -6,7 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Reads MoveMapList into move_map_list, one entry per array element in document order.
+/// Reads MoveMapList into move_map_list, one entry per array element in document order, and
+/// SpeakTextList into speak_text_list, indexed by [stage-1][message id-1][line].
 /// </summary>
 public class XmlDataManager
 {
@@ -17,6 +18,8 @@ public class XmlDataManager
 	{
 		move_map_list = new List<List<int>>();
 		createList();
+		speak_text_list = new List<List<List<string>>>();
+		createSpeakList();
 	}
 	private void createList()
 	{
@@ -47,6 +50,29 @@ public class XmlDataManager
 			oneStageList.Add(int.Parse(oneStageDataList.Item(2).InnerText));
 
 			move_map_list.Add(oneStageList);
+		}
+	}
+	private void createSpeakList()
+	{
+		string resourceName = "XmlFile/SpeakTextList";
+		TextAsset xmlfile = (TextAsset)Resources.Load(resourceName);
+		XmlTextReader reader = new XmlTextReader(new StringReader(xmlfile.text));
+		reader.XmlResolver = null;
+		XmlDocument xmldoc = new XmlDocument();
+		xmldoc.XmlResolver = null;
+		xmldoc.Load(reader);
+		XmlElement element = xmldoc.DocumentElement;
+		//ステージごとに、メッセージごとの行を取得
+		foreach (XmlNode stageNode in element.SelectNodes("array")) {
+			List<List<string>> oneStageList = new List<List<string>>();
+			foreach (XmlNode mesNode in stageNode.SelectNodes("array")) {
+				List<string> lineList = new List<string>();
+				foreach (XmlNode lineNode in mesNode.SelectNodes("string")) {
+					lineList.Add(lineNode.InnerText);
+				}
+				oneStageList.Add(lineList);
+			}
+			speak_text_list.Add(oneStageList);
 		}
 	}
 }

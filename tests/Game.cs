@@ -85,6 +85,14 @@ public static class Game
 		return output.Split("scenes: ").Skip(1).Select(block => "scenes: " + block).ToArray();
 	}
 
+	/// <summary>Row y of the tiles that a look shows, by sprite number.</summary>
+	public static string Row(string look, int y)
+	{
+		string[] lines = look.Split('\n');
+		int first = Array.FindIndex(lines, l => l.StartsWith("stage "));
+		return string.Join(" ", lines[first + 1 + y].Split(' ', StringSplitOptions.RemoveEmptyEntries));
+	}
+
 	public static string Line(string look, string start)
 	{
 		return look.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(start));
