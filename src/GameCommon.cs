@@ -805,6 +805,9 @@ public class GameCommon : MonoBehaviour {
 				view1.transform.position = pos;
 				Animator anime = child_obj.GetComponent<Animator> ();
 				anime.Play ("mapAction_waitToEvent120");
+			} else {
+				HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
+				heroScript.startEventAnime (nowMapNo, event_data.event_no);
 			}
 		}
 	}
