@@ -1876,6 +1876,7 @@ public class GameCommon : MonoBehaviour {
 		second = getStageTime();
 		limitConma = 0;
 		setTimeImg ();
+		nowAreaNo = 0;
 		// The grid must be built before the scene-object and lighting set-up below, because
 		// startCountProcess later reads mapDataList.
 		createNormalMap ();
