@@ -53,7 +53,8 @@ public class ItemNewBar : MonoBehaviour
         ItemNewData x = getItemList[((nowPageNo - 1) * 5) + btn.itemBtnNo-1];
         MyAppCommon my_app_common = MyAppCommon.m_instance;
         // Tapping the item that is already equipped unequips it; any other item moves the
-        // highlight frame onto that slot.
+        // highlight frame onto that slot and, unless its watch_no is STAT_ITEM_NO_WATCH, opens
+        // its close-up with the command key off.
         if (equipItemNo == x.id_no)
         {
             my_app_common.myAudioPlayManager.playMenuSe(4);
@@ -66,6 +67,12 @@ public class ItemNewBar : MonoBehaviour
             equipItemNo = x.id_no;
             itemWaku.SetActive(true);
             itemWaku.transform.position = btn.transform.position;
+            if (x.watch_no != DefinesCommon.STAT_ITEM_NO_WATCH)
+            {
+                watchItemData = x;
+                game_common.commandKeyView.GetComponent<BoxCollider2D>().enabled = false;
+                UnityEngine.Application.LoadLevelAdditive("ItemWatchScene1");
+            }
         }
     }
 

@@ -50,6 +50,11 @@ public static class Game
 		return commands;
 	}
 
+	public static string[] Do(params string[][] parts)
+	{
+		return parts.SelectMany(p => p).ToArray();
+	}
+
 	/// <summary>From the home screen into stage n, up to the frame on which its count ends.</summary>
 	public static string[] StartStage(int n)
 	{
