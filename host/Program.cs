@@ -217,5 +217,7 @@ public static class Program
 			clock += digit.name.Substring(colour.Length).Replace("_p", ".");
 		}
 		Engine.Print("clock " + clock + " " + colour);
+		Color light = RenderSettings.ambientLight;
+		Engine.Print("light " + light.r + " " + light.g + " " + light.b);
 	}
 }

@@ -41,6 +41,8 @@ public static class Game
 			process.StandardInput.Close();
 			string output = process.StandardOutput.ReadToEnd();
 			process.WaitForExit();
+			Xunit.Assert.DoesNotContain("exception:", output);
+			Xunit.Assert.DoesNotContain("warning:", output);
 			return output;
 		}
 	}

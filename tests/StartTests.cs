@@ -144,6 +144,7 @@ public class StartTests
 		string output = Run(Unlocked(), StartStage(11), Walk("up", 4), Walk("left", 1), Push("left"), Do("tap check", "wait 1", "tap home", "wait 1", "look", "tap close", "tap home", "wait 1", "look"));
 		string[] looks = Looks(output);
 		Assert.Contains("HintScene", looks[0].Split('\n')[0]);
+		Assert.Contains("hintSprite: sprite hint_parts11_1", looks[0]);
 		Assert.Equal("scenes: HomeScene", looks[1].Split('\n')[0]);
 	}
 
