@@ -71,12 +71,14 @@ public class StageTests
 	}
 
 	[Fact]
-	public void TheFloorEventRunsWhenSteppedOnAndTheLeverChangesTheGateWithItsAction()
+	public void TheLeverChangesItselfAndTheGateAndTheRockFallsWhenSteppedOn()
 	{
 		string output = Run(Unlocked(), StartStage(12), Walk("up", 4), Push("left"), Do("tap check", "look", "wait 60", "look"), Walk("up", 4), Do("look"),
 			Do("tap home"), StartStage(4), Walk("up", 4), Walk("right", 2), Do("look", "wait 60", "look"));
 		string[] looks = Looks(output);
 		Assert.Contains("sound: e_se6", output);
+		// The lever's after turns it into a pulled lever; its change list opens the gate with cAction12_3.
+		Assert.Equal("1 0 0 10 @ 0 0 13 0 1", Row(looks[0], 5));
 		Assert.Equal("1 0 0 0 0 0 0 0 0 1", Row(looks[0], 1));
 		Assert.Contains("clip cAction12_3", looks[0]);
 		Assert.DoesNotContain("cAction12_3", looks[1]);
