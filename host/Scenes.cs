@@ -365,33 +365,32 @@ public static class Scenes
 		Touch<ItemWatchCloseBtn>("close", root);
 	}
 
-	/// <summary>The ending's text sits two levels down and plays its clip once; a tap on the screen then fades on.</summary>
-	static T EndMessage<T>(string fadeState) where T : MonoBehaviour, new()
+	/// <summary>The ending's screen: its text two levels down plays once, then a tap fades on. Returns the root, fade view and arrow.</summary>
+	static GameObject[] EndMessage<TFade, TBack>(string fadeState) where TFade : MonoBehaviour, new() where TBack : MonoBehaviour, new()
 	{
 		GameObject root = Make("screen");
 		root.AddComponent<BoxCollider2D>();
 		GameObject text = Clips(Make("text", Make("textBase", root)), Named(Once(120, "actionEnd"), "textAnime"), "textAnime");
 		text.AddComponent<Text>();
-		Make("nextArrow", root).AddComponent<SpriteRenderer>();
-		Clips(Picture("fadeView", root), Named(Once(30, "fadeEnd"), fadeState));
-		return root.AddComponent<T>();
+		text.AddComponent<TBack>();
+		GameObject fadeView = Clips(Picture("fadeView", root), Named(Once(30, "fadeEnd"), fadeState));
+		fadeView.AddComponent<TFade>();
+		return new[] { root, fadeView, Picture("nextArrow", root) };
 	}
 
 	static void NormalEndMessage()
 	{
-		NormalEndMessageCommon end = EndMessage<NormalEndMessageCommon>("nfadeAnime1");
-		end.nextArrow = end.transform.FindChild("nextArrow").gameObject;
-		end.fadeView = end.transform.FindChild("fadeView").gameObject;
-		end.fadeView.AddComponent<NormalFadeView>();
-		end.transform.FindChild("textBase").FindChild("text").gameObject.AddComponent<NormalEndMessageBack>();
+		GameObject[] parts = EndMessage<NormalFadeView, NormalEndMessageBack>("nfadeAnime1");
+		NormalEndMessageCommon end = parts[0].AddComponent<NormalEndMessageCommon>();
+		end.fadeView = parts[1];
+		end.nextArrow = parts[2];
 	}
 
 	static void TrueEndMessage()
 	{
-		TrueEndMessageCommon end = EndMessage<TrueEndMessageCommon>("tfadeAnime1");
-		end.nextArrow = end.transform.FindChild("nextArrow").gameObject;
-		end.fadeView = end.transform.FindChild("fadeView").gameObject;
-		end.fadeView.AddComponent<TrueFadeView>();
-		end.transform.FindChild("textBase").FindChild("text").gameObject.AddComponent<TrueEndMessageBack>();
+		GameObject[] parts = EndMessage<TrueFadeView, TrueEndMessageBack>("tfadeAnime1");
+		TrueEndMessageCommon end = parts[0].AddComponent<TrueEndMessageCommon>();
+		end.fadeView = parts[1];
+		end.nextArrow = parts[2];
 	}
 }

@@ -23,16 +23,7 @@ public class XmlDataManager
 	}
 	private void createList()
 	{
-		string resourceName = "XmlFile/MoveMapList";
-		TextAsset xmlfile = (TextAsset)Resources.Load(resourceName);
-		//xmlファイルを扱うための用意
-		XmlTextReader reader = new XmlTextReader(new StringReader(xmlfile.text));
-		// With no resolver, parsing never fetches external entities or DTDs.
-		reader.XmlResolver = null;
-		XmlDocument xmldoc = new XmlDocument();
-		xmldoc.XmlResolver = null;
-		xmldoc.Load(reader);
-		XmlElement element = xmldoc.DocumentElement;
+		XmlElement element = loadRoot("XmlFile/MoveMapList");
 		//各行を取得
 		XmlNodeList arrNodeList = element.SelectNodes("array");
 		//arrの中に行をとってくる
@@ -52,16 +43,21 @@ public class XmlDataManager
 			move_map_list.Add(oneStageList);
 		}
 	}
-	private void createSpeakList()
+	private XmlElement loadRoot(string resourceName)
 	{
-		string resourceName = "XmlFile/SpeakTextList";
 		TextAsset xmlfile = (TextAsset)Resources.Load(resourceName);
+		//xmlファイルを扱うための用意
 		XmlTextReader reader = new XmlTextReader(new StringReader(xmlfile.text));
+		// With no resolver, parsing never fetches external entities or DTDs.
 		reader.XmlResolver = null;
 		XmlDocument xmldoc = new XmlDocument();
 		xmldoc.XmlResolver = null;
 		xmldoc.Load(reader);
-		XmlElement element = xmldoc.DocumentElement;
+		return xmldoc.DocumentElement;
+	}
+	private void createSpeakList()
+	{
+		XmlElement element = loadRoot("XmlFile/SpeakTextList");
 		//ステージごとに、メッセージごとの行を取得
 		foreach (XmlNode stageNode in element.SelectNodes("array")) {
 			List<List<string>> oneStageList = new List<List<string>>();
