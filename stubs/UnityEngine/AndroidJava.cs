@@ -1,7 +1,6 @@
 // Stand-in for Unity's bridge to Android's Java side: each call on a Java class or object prints
 // what was asked and does nothing else; runOnUiThread runs the code it is handed at once.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -39,7 +38,7 @@ namespace UnityEngine
 
 		public void CallStatic(string methodName, params object[] args)
 		{
-			Engine.Print("java: " + className + "." + methodName + "(" + string.Join(", ", args.Select(a => a.ToString())) + ")");
+			Engine.Print("java: " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
 		}
 
 		/// <summary>A static field, such as the player's currentActivity, as an object of that name.</summary>

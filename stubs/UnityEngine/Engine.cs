@@ -92,21 +92,27 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Built-in components restart first, then the scripts that have not woken yet wake.</summary>
 		internal static void Activated(GameObject go)
 		{
-			if (building || go.isPrefab)
+			if (!building && !go.isPrefab)
 			{
-				return;
+				Wake(Subtree(go).Where(o => o.activeInHierarchy).ToList());
 			}
-			List<GameObject> active = Subtree(go).Where(o => o.activeInHierarchy).ToList();
+		}
+
+		/// <summary>Built-in components restart first, then the scripts still active that have not woken yet wake.</summary>
+		static void Wake(List<GameObject> active)
+		{
 			foreach (Component component in active.SelectMany(o => o.components).ToList())
 			{
 				component.OnActivated();
 			}
 			foreach (Component component in active.SelectMany(o => o.components).ToList())
 			{
-				Awake(component);
+				if (component.gameObject.activeInHierarchy)
+				{
+					Awake(component);
+				}
 			}
 		}
 
@@ -127,13 +133,13 @@ namespace UnityEngine
 			return found;
 		}
 
-		static bool Invoke(MonoBehaviour behaviour, string name, object arg)
+		static void Invoke(MonoBehaviour behaviour, string name, object arg)
 		{
 			MethodInfo method = Method(behaviour.GetType(), name, arg == null ? 0 : 1)
 				?? (arg == null ? null : Method(behaviour.GetType(), name, 0));
 			if (method == null)
 			{
-				return false;
+				return;
 			}
 			object[] args = method.GetParameters().Length == 0 ? null : new[] { arg };
 			Guard(() =>
@@ -143,11 +149,10 @@ namespace UnityEngine
 					StartCoroutine(behaviour, routine);
 				}
 			});
-			return true;
 		}
 
 		/// <summary>As in Unity, an exception in a script is printed and the frame goes on.</summary>
-		public static void Guard(Action call)
+		static void Guard(Action call)
 		{
 			try
 			{
@@ -165,14 +170,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method on every script of the object, private ones included, as SendMessage does.</summary>
-		public static bool SendMessage(GameObject go, string name, object arg = null)
+		public static void SendMessage(GameObject go, string name, object arg = null)
 		{
-			bool any = false;
 			foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				any |= Invoke(behaviour, name, arg);
+				Invoke(behaviour, name, arg);
 			}
-			return any;
 		}
 
 		// ---- coroutines ----------------------------------------------------------------------
@@ -226,12 +229,8 @@ namespace UnityEngine
 			GameObject clone = new GameObject(source.name);
 			clone.tag = source.tag;
 			clone.activeSelf = source.activeSelf;
+			clone.transform.parent = parent;
 			clone.transform.CopyFrom(source.transform);
-			if (parent != null)
-			{
-				clone.transform.parent = parent;
-				clone.transform.CopyFrom(source.transform);
-			}
 			foreach (Component component in source.components.Where(c => !(c is Transform)))
 			{
 				Component copy = (Component)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(component, null);
@@ -289,18 +288,7 @@ namespace UnityEngine
 				building = false;
 				buildingScene = null;
 			}
-			List<GameObject> built = objects.Skip(first).Where(o => o.activeInHierarchy).ToList();
-			foreach (Component component in built.SelectMany(o => o.components).ToList())
-			{
-				component.OnActivated();
-			}
-			foreach (Component component in built.SelectMany(o => o.components).ToList())
-			{
-				if (component.gameObject.activeInHierarchy)
-				{
-					Awake(component);
-				}
-			}
+			Wake(objects.Skip(first).Where(o => o.activeInHierarchy).ToList());
 		}
 
 		static void Remove(GameObject go)
@@ -318,8 +306,6 @@ namespace UnityEngine
 
 		// ---- frames --------------------------------------------------------------------------
 
-		public static int FrameCount { get; private set; }
-
 		static IEnumerable<MonoBehaviour> LiveBehaviours()
 		{
 			return objects.ToList().Where(o => o.activeInHierarchy)
@@ -330,10 +316,9 @@ namespace UnityEngine
 		/// <summary>One frame: Start, the input, Update, coroutines, Animators, then the end of the frame.</summary>
 		public static void Frame(Action input = null)
 		{
-			FrameCount++;
 			foreach (MonoBehaviour behaviour in LiveBehaviours().Where(b => !b.started).ToList())
 			{
-				if (behaviour.gameObject.activeInHierarchy && !behaviour.gameObject.destroyed)
+				if (behaviour.gameObject.activeInHierarchy)
 				{
 					behaviour.started = true;
 					Invoke(behaviour, "Start", null);
@@ -350,15 +335,14 @@ namespace UnityEngine
 					MethodInfo update = Method(behaviour.GetType(), "Update", 0);
 					behaviour.update = update == null ? () => { } : (Action)update.CreateDelegate(typeof(Action), behaviour);
 				}
-				if (behaviour.gameObject.activeInHierarchy && !behaviour.gameObject.destroyed)
+				if (behaviour.gameObject.activeInHierarchy)
 				{
 					Guard(behaviour.update);
 				}
 			}
 			foreach (Coroutine coroutine in coroutines.ToList())
 			{
-				GameObject owner = coroutine.owner.gameObject;
-				if (owner == null || owner.destroyed || !owner.activeInHierarchy)
+				if (!coroutine.owner.gameObject.activeInHierarchy)
 				{
 					coroutines.Remove(coroutine);
 				}
@@ -375,7 +359,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Destroys what was asked to go, then loads the scenes asked for, until neither is left.</summary>
-		public static void EndOfFrame()
+		static void EndOfFrame()
 		{
 			while (toDestroy.Count > 0 || toLoad.Count > 0)
 			{
