@@ -42,18 +42,7 @@ public static class Program
 			Engine.LoadScene(words[1], false);
 			break;
 		case "tap":
-			Frame(() =>
-			{
-				GameObject target = Find(words[1]);
-				if (target == null)
-				{
-					Engine.Print("nothing to tap: " + words[1]);
-				}
-				else
-				{
-					Engine.Tap(target);
-				}
-			});
+			Frame(() => With(words[1], Engine.Tap));
 			break;
 		case "drag":
 			finger = new Vector2(Number(words[1]), Number(words[2]));
@@ -73,14 +62,7 @@ public static class Program
 			}
 			break;
 		case "send":
-			Frame(() =>
-			{
-				GameObject target = Find(words[1]);
-				if (target != null)
-				{
-					Engine.SendMessage(target, words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
-				}
-			});
+			Frame(() => With(words[1], target => Engine.SendMessage(target, words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null)));
 			break;
 		case "pause":
 		case "resume":
@@ -125,10 +107,18 @@ public static class Program
 		return Engine.Objects.FirstOrDefault(o => o.GetComponent<CommandKey>() != null);
 	}
 
-	/// <summary>The newest active object of that name, so an overlay's objects come first.</summary>
-	static GameObject Find(string name)
+	/// <summary>Acts on the newest active object of that name, so an overlay's objects come first.</summary>
+	static void With(string name, Action<GameObject> act)
 	{
-		return Engine.Objects.Reverse().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		GameObject target = Engine.Objects.Reverse().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		if (target == null)
+		{
+			Engine.Print("no active object named " + name);
+		}
+		else
+		{
+			act(target);
+		}
 	}
 
 	static bool IsTile(GameObject go)
@@ -218,6 +208,6 @@ public static class Program
 		}
 		Engine.Print("clock " + clock + " " + colour);
 		Color light = RenderSettings.ambientLight;
-		Engine.Print("light " + light.r + " " + light.g + " " + light.b);
+		Engine.Print(string.Format(CultureInfo.InvariantCulture, "light {0} {1} {2}", light.r, light.g, light.b));
 	}
 }
