@@ -143,11 +143,7 @@ namespace UnityEngine
 		internal int waitFrames;
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly int frames;
 
