@@ -1379,6 +1379,7 @@ public class GameCommon : MonoBehaviour {
 			} else if (mData.id2_no == 2) {
 				//子供で、取っていない場合は通る＆ボタンは出さない
 				mapChangeImg(dir);
+				moveFlag = true;
 			} else {
 				keyFlag = false;
 			}
