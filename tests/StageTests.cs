@@ -95,7 +95,7 @@ public class StageTests
 	{
 		string output = Run(Unlocked(), StartStage(7), Walk("up", 4), Walk("right", 2), Do("look", "wait 60", "look"),
 			Walk("up", 4), Walk("right", 2), Do("look"), Walk("left", 1), Walk("right", 1), Do("look"), Walk("left", 1), Walk("right", 1), Do("look"),
-			Walk("left", 4), Walk("up", 9), Do("wait 1", "look"));
+			Walk("left", 4), Walk("up", 9), Do("wait 1", "look", "wait 30", "tap backdrop", "wait 2", "look"));
 		string[] looks = Looks(output);
 		Assert.Contains("clip mapAction_s_7_8", looks[0]);
 		Assert.Contains("gameStatus 0", looks[1]);
@@ -109,6 +109,9 @@ public class StageTests
 		Assert.Contains("StageClearScene", Head(looks[5]));
 		Assert.Contains("Main Camera: clip camera_clear3", looks[5]);
 		Assert.Contains("hero at 3,1", looks[5]);
+		// Cleared from area 1, the next stage starts in area 0 on its start tile.
+		Assert.Contains("stage 8 area 0", looks[6]);
+		Assert.Contains("hero at 4,9", looks[6]);
 	}
 
 	static string[] GetStageEightItems()
