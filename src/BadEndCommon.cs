@@ -9,7 +9,7 @@ public class BadEndCommon : MonoBehaviour
 	void Start ()
 	{
 		// Copies the bad-ending picture to a file so the share call can attach it.
-		Sprite sprite =  Resources.Load<Sprite>("Sprite/EndingParts/badimg") as Sprite;
+		Sprite sprite =  Resources.Load<Sprite>("Sprite/EndingParts/badimg");
 		
 		Texture2D texture = sprite.texture;
 		// EncodeToPNG needs the texture to be readable.

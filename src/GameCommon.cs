@@ -309,7 +309,7 @@ public class GameCommon : MonoBehaviour {
 			// +11 lifts the overlay above the tiles of the next row, because sorting order grows
 			// by mapchip_x (10) for each row.
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 11;
-			Vector2 pos = (Vector2)c_view.transform.position;
+			Vector2 pos = c_view.transform.position;
 			// Raised by 5 world units above the tile center.
 			pos.y = pos.y + 5;
 			view1.transform.position = pos;
@@ -375,7 +375,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj = view1.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = (Vector2)c_view.transform.position;
+			Vector2 pos = c_view.transform.position;
 			// Shifts the overlay so its bottom edge lines up with the tile's bottom edge. Example:
 			// a 96-tall overlay on a 32-tall tile moves up (96-32)/2 = 32.
 			pos.y = pos.y + (sRenderer.bounds.size.y - mapSpriteRenderer.bounds.size.y)/2;
@@ -409,7 +409,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 			sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = (Vector2)c_view.transform.position;
+			Vector2 pos = c_view.transform.position;
 			view2.transform.position = pos;
 			Animator anime2 = child_obj2.GetComponent<Animator> ();
 			anime2.Play ("mapAction_wait020");
@@ -424,7 +424,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj = view1.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 30;
-			Vector2 pos = (Vector2)c_view.transform.position;
+			Vector2 pos = c_view.transform.position;
 			pos.y = pos.y + (sRenderer.bounds.size.y - mapSpriteRenderer.bounds.size.y)/2;
 			view1.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
@@ -490,7 +490,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 			sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = (Vector2)c_view.transform.position;
+			Vector2 pos = c_view.transform.position;
 			view2.transform.position = pos;
 			Animator anime2 = child_obj2.GetComponent<Animator> ();
 			anime2.Play ("mapAction_wait040");
@@ -510,7 +510,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 			sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = (Vector2)c_view.transform.position;
+			Vector2 pos = c_view.transform.position;
 			view2.transform.position = pos;
 			Animator anime2 = child_obj2.GetComponent<Animator> ();
 			anime2.Play ("mapAction_c_9_18");
@@ -558,7 +558,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 1;
-			Vector2 pos = (Vector2)partnerObj.transform.position;
+			Vector2 pos = partnerObj.transform.position;
 			pos.y = pos.y + (sRenderer.bounds.size.y - mapSpriteRenderer.bounds.size.y)/2;
 			view.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
@@ -572,7 +572,7 @@ public class GameCommon : MonoBehaviour {
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			SpriteRenderer heroRenderer = heroSpriteChild.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = heroRenderer.sortingOrder;
-			Vector2 pos = (Vector2)heroSprite.transform.position;
+			Vector2 pos = heroSprite.transform.position;
 			// Placed 32 units (one tile) above the hero.
 			pos.y = pos.y + 32;
 			view.transform.position = pos;
@@ -584,7 +584,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 1;
-			Vector2 pos = (Vector2)partnerObj.transform.position;
+			Vector2 pos = partnerObj.transform.position;
 			pos.y = pos.y + (sRenderer.bounds.size.y - mapSpriteRenderer.bounds.size.y)/2;
 			view.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
@@ -596,7 +596,7 @@ public class GameCommon : MonoBehaviour {
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			SpriteRenderer heroRenderer = heroSpriteChild.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = heroRenderer.sortingOrder;
-			Vector2 pos = (Vector2)heroSprite.transform.position;
+			Vector2 pos = heroSprite.transform.position;
 			pos.y = pos.y + 32;
 			view.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
@@ -614,7 +614,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = (Vector2)partnerObj.transform.position;
+			Vector2 pos = partnerObj.transform.position;
 			view.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
 			anime.Play ("mapAction_waitToEvent060");
@@ -632,7 +632,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj = view1.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 1;
-			Vector2 pos = (Vector2)partnerObj.transform.position;
+			Vector2 pos = partnerObj.transform.position;
 			pos.y = pos.y + (sRenderer.bounds.size.y - mapSpriteRenderer.bounds.size.y)/2;
 			view1.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
@@ -656,7 +656,7 @@ public class GameCommon : MonoBehaviour {
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			SpriteRenderer heroRenderer = heroSpriteChild.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = heroRenderer.sortingOrder;
-			Vector2 pos = (Vector2)heroSprite.transform.position;
+			Vector2 pos = heroSprite.transform.position;
 			pos.y = pos.y + 32;
 			view.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
@@ -670,7 +670,7 @@ public class GameCommon : MonoBehaviour {
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			SpriteRenderer heroRenderer = heroSpriteChild.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = heroRenderer.sortingOrder;
-			Vector2 pos = (Vector2)heroSprite.transform.position;
+			Vector2 pos = heroSprite.transform.position;
 			pos.y = pos.y + 32;
 			view.transform.position = pos;
 			Animator anime = child_obj.GetComponent<Animator> ();
@@ -685,7 +685,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 				sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos = (Vector2)partnerObj.transform.position;
+				Vector2 pos = partnerObj.transform.position;
 				view.transform.position = pos;
 				Animator anime = child_obj.GetComponent<Animator> ();
 				anime.Play ("mapAction_waitToEvent020");
@@ -699,7 +699,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj = view1.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 				sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 1;
-				Vector2 pos = (Vector2)partnerObj.transform.position;
+				Vector2 pos = partnerObj.transform.position;
 				pos.y = pos.y + 16;
 				view1.transform.position = pos;
 				Animator anime = child_obj.GetComponent<Animator> ();
@@ -709,7 +709,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 				sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos2 = (Vector2)partnerObj.transform.position;
+				Vector2 pos2 = partnerObj.transform.position;
 				view2.transform.position = pos2;
 				Animator anime2 = child_obj2.GetComponent<Animator> ();
 				anime2.Play ("mapAction_wait020");
@@ -738,7 +738,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 				sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos2 = (Vector2)partnerObj.transform.position;
+				Vector2 pos2 = partnerObj.transform.position;
 				view2.transform.position = pos2;
 				Animator anime2 = child_obj2.GetComponent<Animator> ();
 				anime2.Play ("mapAction_wait020");
@@ -763,7 +763,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 				sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 1;
-				Vector2 pos = (Vector2)partnerObj.transform.position;
+				Vector2 pos = partnerObj.transform.position;
 				view.transform.position = pos;
 				Animator anime = child_obj.GetComponent<Animator> ();
 				anime.Play ("mapAction_wait010");
@@ -801,7 +801,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj = view1.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 				sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos = (Vector2)partnerObj.transform.position;
+				Vector2 pos = partnerObj.transform.position;
 				view1.transform.position = pos;
 				Animator anime = child_obj.GetComponent<Animator> ();
 				anime.Play ("mapAction_waitToEvent120");
@@ -835,7 +835,7 @@ public class GameCommon : MonoBehaviour {
 					// the tile by (64-32)/2 = 16.
 					float spriteHeight = mapSprite.bounds.size.y;
 					mapSprite.sprite = sprite;
-					Vector2 pos = (Vector2)check_obj.transform.position;
+					Vector2 pos = check_obj.transform.position;
 					float posuY = pos.y;
 					pos.y = posuY + (mapSprite.bounds.size.y - spriteHeight)/2;
 					check_obj.transform.position = pos;
@@ -1607,7 +1607,7 @@ public class GameCommon : MonoBehaviour {
 					mapSprite.sortingLayerName = "mapmain";
 				}
 				mapSprite.sprite = sprite;
-				Vector2 pos = (Vector2)mapObj.transform.position;
+				Vector2 pos = mapObj.transform.position;
 				pos.x = x * 32;
 				// Tile sprites taller than 32 are raised by half the extra height so they sit on
 				// the tile's bottom edge. Example: 48 tall at row 2 gives y = -64 + 8 = -56.
@@ -1666,7 +1666,7 @@ public class GameCommon : MonoBehaviour {
 					HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
 					// Turns the absolute data row into a row within the area.
 					heroScript.heroHoseiPoint = new Vector2 (mData.mapPoint.x,mData.mapPoint.y - mapchip_y * nowAreaNo);
-					Vector2 pos = (Vector2)heroSprite.transform.position;
+					Vector2 pos = heroSprite.transform.position;
 					SpriteRenderer heroRenderer = heroSpriteChild.GetComponent<SpriteRenderer> ();
 					pos.x = heroScript.heroHoseiPoint.x * 32;
 					pos.y = -heroScript.heroHoseiPoint.y * 32 + (heroRenderer.bounds.size.y - 32) / 2;
@@ -1735,7 +1735,7 @@ public class GameCommon : MonoBehaviour {
 				if (mapPartsData.eventNo == 2) {
 					HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
 					heroScript.heroHoseiPoint = new Vector2 (mapPartsData.mapPoint.x,mapPartsData.mapPoint.y - mapchip_y * nowAreaNo);
-					Vector2 pos = (Vector2)heroSprite.transform.position;
+					Vector2 pos = heroSprite.transform.position;
 					SpriteRenderer heroRenderer = heroSpriteChild.GetComponent<SpriteRenderer> ();
 					pos.x = heroScript.heroHoseiPoint.x * 32;
 					pos.y = -heroScript.heroHoseiPoint.y * 32 + (heroRenderer.bounds.size.y - 32) / 2;
@@ -2001,7 +2001,7 @@ public class GameCommon : MonoBehaviour {
 			List<GameObject> list2 = new List<GameObject>();
 			for (int x = 0; x < mapchip_x; x++) {
 				GameObject mapObj = (GameObject)Instantiate(mapSprite);
-				Vector2 pos = (Vector2)mapObj.transform.position;
+				Vector2 pos = mapObj.transform.position;
 				pos.y = -y * 32;
 				pos.x = x*32;
 				mapObj.transform.position = pos;

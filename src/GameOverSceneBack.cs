@@ -60,7 +60,7 @@ public class GameOverSceneBack : MonoBehaviour
 		if (fadeEndFlag) {
 			//動きを再開する
 		
-			GameObject parentObj = this.gameObject.transform.parent.gameObject as GameObject;
+			GameObject parentObj = this.gameObject.transform.parent.gameObject;
 			// The parent must carry GameOverSceneCommon. Otherwise GetComponent returns null and
 			// the next call throws.
 			GameOverSceneCommon 	_GameOverSceneCommon 	= 	parentObj.GetComponent<GameOverSceneCommon>();

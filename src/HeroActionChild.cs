@@ -30,7 +30,7 @@ public class HeroActionChild : MonoBehaviour
 		HeroSpriteScript _HeroSpriteScript = heroSpriteChild.GetComponent<HeroSpriteScript>();
 		_HeroSpriteScript.endEventAnime();	
 		//このオブジェクトを破棄する
-		GameObject obj = this.gameObject.transform.parent.gameObject as GameObject;
+		GameObject obj = this.gameObject.transform.parent.gameObject;
 		Destroy (obj);
 		
 		//中央操作クラスに通知

@@ -14,9 +14,7 @@ public class HeroSpriteScript : MonoBehaviour
 	private int stage_no;
 	private int event_no;
 	//向き直しの座標　　戻すときに使用するプロパティー
-#pragma warning disable 0414
 	public Vector2 heroHoseiPoint { get; set; }
-#pragma warning restore 0414
 	
 	public void startAnime (int move_stat)
 	{
@@ -158,7 +156,7 @@ public class HeroSpriteScript : MonoBehaviour
 		//座標を同じスプライト位置へ
 		obj.transform.position = gameCommon.heroSprite.transform.position;
 		//アニメーターを入れたオブジェクトを取得
-		GameObject  myHeroActionChild = obj.transform.FindChild("heroActionChild").gameObject as GameObject;
+		GameObject  myHeroActionChild = obj.transform.FindChild("heroActionChild").gameObject;
 		
 		//2017/5/27イベント手前でキャラの絵が見えるようになる問題を解消・螺旋階段のところから実施
 		if(stage_no == 1&&event_no == 22
@@ -211,7 +209,7 @@ public class HeroSpriteScript : MonoBehaviour
 		_HeroAction.heroSpriteChild = this.gameObject;
 		
 		//やっとアニメー^スプライトにアニメ取りつけたみたい
-		Animator  animatorAction 		= myHeroActionChild.GetComponent<Animator>() as Animator ;
+		Animator  animatorAction 		= myHeroActionChild.GetComponent<Animator>();
 		
 		
 		// The clip name is built from the pair, for example stage 14 event 36 gives
@@ -245,7 +243,7 @@ public class HeroSpriteScript : MonoBehaviour
 	public void endEventAnime ()
 	{
 		//調整した位置を戻す
-		GameObject parentObj = this.gameObject.transform.parent.gameObject as GameObject;
+		GameObject parentObj = this.gameObject.transform.parent.gameObject;
 		GameCommon gameCommon = GameCommon.m_instance ;
 		
 		//キャラを表示に戻す

@@ -23,7 +23,7 @@ public class HintCloseBtn : MonoBehaviour
 		gameCommon.gameStatus = 0 ;
 
 		//ヒントを閉じる
-		GameObject parent = this.gameObject.transform.parent.gameObject as GameObject;
+		GameObject parent = this.gameObject.transform.parent.gameObject;
 		// Destroys the parent, which is the whole hint view, not just this button.
 		Destroy(parent);
 	}

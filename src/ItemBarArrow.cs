@@ -9,7 +9,7 @@ public class ItemBarArrow : MonoBehaviour
 	void Start ()
 	{
 		// The parent must carry ItemNewBar, which is read again on every tap.
-		myOnwer = this.gameObject.transform.parent.gameObject as GameObject;
+		myOnwer = this.gameObject.transform.parent.gameObject;
 		ItemNewBar iNewBar = myOnwer.GetComponent<ItemNewBar> ();
 		 // The number is set by matching this object against the owner's l_arrow or r_arrow
 		 // references. If neither matches, the value set in the inspector is kept.

@@ -10,7 +10,7 @@ public class ItemBarNewItem : MonoBehaviour
 	void Start ()
 	{
 		// The parent must carry ItemNewBar, which is fetched again on each tap.
-		myOnwer = this.gameObject.transform.parent.gameObject as GameObject;
+		myOnwer = this.gameObject.transform.parent.gameObject;
 		ItemNewBar iNewBar = myOnwer.GetComponent<ItemNewBar> ();
 		 
 		// The slot number 1..5 comes from matching this object against the owner's item fields. If

@@ -19,7 +19,7 @@ public class MemoPartsCommon : MonoBehaviour {
     private void memoActEnd()
     {
         GameObject parent1 = gameObject.transform.parent.gameObject;
-        GameObject parent2 = parent1.gameObject.transform.parent.gameObject;
+        GameObject parent2 = parent1.transform.parent.gameObject;
         MemoSceneCommon memo_scene_main = parent2.GetComponent<MemoSceneCommon>();
         memo_scene_main.memopartsActEnd();
     }
