@@ -221,8 +221,7 @@ public class AstarDataManager
 		open_list.Add (startData);
 		startData.heuristic = Mathf.Abs (goalData.pos_x - startData.pos_x) + Mathf.Abs (goalData.pos_y - startData.pos_y);
 		startData.score = startData.cost + startData.heuristic;
-		List<AstarData> aa = startParse ();
-		return aa;
+		return startParse ();
 	}
 		
 

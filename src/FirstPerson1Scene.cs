@@ -67,8 +67,7 @@ public class FirstPerson1Scene : MonoBehaviour {
 			btn_animator.Play("person1Action1");
 			
 			Person1Btn pb = btn.GetComponent<Person1Btn>();
-			string strNo = pb.btnNo.ToString();
-			countEventStr += strNo;
+			countEventStr += pb.btnNo.ToString();
 
 			bool clearFlag = false;
 

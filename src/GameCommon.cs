@@ -409,8 +409,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 			sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = c_view.transform.position;
-			view2.transform.position = pos;
+			view2.transform.position = c_view.transform.position;
 			Animator anime2 = child_obj2.GetComponent<Animator> ();
 			anime2.Play ("mapAction_wait020");
 		
@@ -490,8 +489,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 			sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = c_view.transform.position;
-			view2.transform.position = pos;
+			view2.transform.position = c_view.transform.position;
 			Animator anime2 = child_obj2.GetComponent<Animator> ();
 			anime2.Play ("mapAction_wait040");
 
@@ -510,8 +508,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 			sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = c_view.transform.position;
-			view2.transform.position = pos;
+			view2.transform.position = c_view.transform.position;
 			Animator anime2 = child_obj2.GetComponent<Animator> ();
 			anime2.Play ("mapAction_c_9_18");
 
@@ -614,8 +611,7 @@ public class GameCommon : MonoBehaviour {
 			GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 			SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 			sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder;
-			Vector2 pos = partnerObj.transform.position;
-			view.transform.position = pos;
+			view.transform.position = partnerObj.transform.position;
 			Animator anime = child_obj.GetComponent<Animator> ();
 			anime.Play ("mapAction_waitToEvent060");
 		} else if (nowMapNo == 18 && event_data.event_no == 2) {
@@ -685,8 +681,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 				sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos = partnerObj.transform.position;
-				view.transform.position = pos;
+				view.transform.position = partnerObj.transform.position;
 				Animator anime = child_obj.GetComponent<Animator> ();
 				anime.Play ("mapAction_waitToEvent020");
 			} else if (nowMapNo == 3 && event_data.event_no == 16) {
@@ -709,8 +704,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 				sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos2 = partnerObj.transform.position;
-				view2.transform.position = pos2;
+				view2.transform.position = partnerObj.transform.position;
 				Animator anime2 = child_obj2.GetComponent<Animator> ();
 				anime2.Play ("mapAction_wait020");
 
@@ -738,8 +732,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj2 = view2.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer2 = child_obj2.GetComponent<SpriteRenderer> ();
 				sRenderer2.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos2 = partnerObj.transform.position;
-				view2.transform.position = pos2;
+				view2.transform.position = partnerObj.transform.position;
 				Animator anime2 = child_obj2.GetComponent<Animator> ();
 				anime2.Play ("mapAction_wait020");
 
@@ -763,8 +756,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj = view.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 				sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder + 1;
-				Vector2 pos = partnerObj.transform.position;
-				view.transform.position = pos;
+				view.transform.position = partnerObj.transform.position;
 				Animator anime = child_obj.GetComponent<Animator> ();
 				anime.Play ("mapAction_wait010");
 			} else if (nowMapNo == 7 && event_data.event_no == 8) {
@@ -801,8 +793,7 @@ public class GameCommon : MonoBehaviour {
 				GameObject child_obj = view1.transform.FindChild ("mapActionChild").gameObject;
 				SpriteRenderer sRenderer = child_obj.GetComponent<SpriteRenderer> ();
 				sRenderer.sortingOrder = mapSpriteRenderer.sortingOrder;
-				Vector2 pos = partnerObj.transform.position;
-				view1.transform.position = pos;
+				view1.transform.position = partnerObj.transform.position;
 				Animator anime = child_obj.GetComponent<Animator> ();
 				anime.Play ("mapAction_waitToEvent120");
 			} else {
@@ -836,8 +827,7 @@ public class GameCommon : MonoBehaviour {
 					float spriteHeight = mapSprite.bounds.size.y;
 					mapSprite.sprite = sprite;
 					Vector2 pos = check_obj.transform.position;
-					float posuY = pos.y;
-					pos.y = posuY + (mapSprite.bounds.size.y - spriteHeight)/2;
+					pos.y = pos.y + (mapSprite.bounds.size.y - spriteHeight)/2;
 					check_obj.transform.position = pos;
 					Animator anime = child_mapsprite.GetComponent<Animator> ();
 					if (target_data.animeFlag) {
@@ -1057,11 +1047,10 @@ public class GameCommon : MonoBehaviour {
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				myAudioPlayManager.playSe (event_data.onSe);
 
-				string str1 = event_data.id_no.ToString ();
 				// Button presses are recorded as their id_no digits. Each stage keeps only its
 				// last N presses (5, 20, 4 or 9) and compares that window with the target order.
 				// Example on stage 24: "51234" is trimmed to "1234" and matches.
-				countEventStr += str1;
+				countEventStr += event_data.id_no.ToString ();
 			
 				//20 22 24 25はボタンチェックゲーム
 				if (nowMapNo == 20) {
@@ -1706,14 +1695,10 @@ public class GameCommon : MonoBehaviour {
 				XmlNodeList lineNode2 = nod2.SelectNodes("string");
 				MapPartsData partsData = new MapPartsData ();
 				partsData.initMydata ();
-				XmlNode aNode = lineNode2.Item(0);
-				XmlNode bNode = lineNode2.Item(1);
-				XmlNode cNode = lineNode2.Item(2);
-				XmlNode dNode = lineNode2.Item(3);
-				partsData.imgNo = int.Parse (aNode.InnerText);
-				partsData.eventNo = int.Parse (bNode.InnerText);
-				partsData.subEventNo = int.Parse (cNode.InnerText);
-				partsData.layerEventNo = int.Parse (dNode.InnerText);
+				partsData.imgNo = int.Parse (lineNode2.Item(0).InnerText);
+				partsData.eventNo = int.Parse (lineNode2.Item(1).InnerText);
+				partsData.subEventNo = int.Parse (lineNode2.Item(2).InnerText);
+				partsData.layerEventNo = int.Parse (lineNode2.Item(3).InnerText);
 				partsData.mapPoint = new Vector2 (asd2,asd);
 				MainEventData mData = mainEventDataManager.getDataId (nowMapNo, partsData.subEventNo);
 				if (mData != null) {

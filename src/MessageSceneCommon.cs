@@ -75,8 +75,7 @@ public class MessageSceneCommon : MonoBehaviour {
         if (!mesAnime)
         {
             mesIndex++;
-            bool f = mesChange();
-            if (!f)
+            if (!mesChange())
             {
                 GameCommon game_common = GameCommon.m_instance;
                 game_common.gameStatus = 0;

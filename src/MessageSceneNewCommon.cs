@@ -94,8 +94,7 @@ public class MessageSceneNewCommon : MonoBehaviour {
         if (mesDispFlag)
         {
             mesIndex++;
-            bool f = mesChange();
-            if (!f)
+            if (!mesChange())
             {
                 GameCommon game_common = GameCommon.m_instance;
                 game_common.gameStatus = 0;
