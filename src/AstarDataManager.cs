@@ -39,16 +39,16 @@ public class AstarDataManager
 			// is index 20.
 			List<MapPartsData> mapPartsY = mapDataList [i + gameCommon.mapchip_y * gameCommon.nowAreaNo];
 			for (int j = 0; j < gameCommon.mapchip_x; j++) {
-				MapPartsData mapPatsData = mapPartsY [j];
+				MapPartsData mapPartsData = mapPartsY [j];
 
 				//湯気以外を格納していく ここでAstarData格納するか生成して格納するかでデバック時に生成
-				if (mapPatsData.eventNo == 0 || mapPatsData.eventNo == 2 || mapPatsData.eventNo == 4) {
+				if (mapPartsData.eventNo == 0 || mapPartsData.eventNo == 2 || mapPartsData.eventNo == 4) {
 					AstarData data = new AstarData ();
 					data.cost = 0;
 					data.heuristic = 0;
 					data.score = 0;
-					data.pos_x = (int)mapPatsData.mapPoint.x;
-					data.pos_y = (int)mapPatsData.mapPoint.y;
+					data.pos_x = (int)mapPartsData.mapPoint.x;
+					data.pos_y = (int)mapPartsData.mapPoint.y;
 					data.ownerData = null;
 					astar_list.Add (data);
 				}
@@ -61,21 +61,21 @@ public class AstarDataManager
 	AstarData getCheckData()
 	{
 		AstarData checkData = null;
-		int i = 0;
+		int minScore = 0;
 
 		for (int k = 0; k < open_list.Count; k++) {
 			AstarData data = open_list [k];
 			if (k == 0) {
-				i = data.score;
+				minScore = data.score;
 				continue;
 			}
-			if (i > data.score) {
-				i = data.score;
+			if (minScore > data.score) {
+				minScore = data.score;
 			}
 		}
 
 		foreach (AstarData data in open_list) {
-			if (data.score == i) {
+			if (data.score == minScore) {
 				checkData = data;
 			}
 		}
@@ -127,7 +127,7 @@ public class AstarDataManager
 	//ゴールとオープンリストの判定からリスト移動と最後のリストを作成
 	List<AstarData> startParse()
 	{
-		List<AstarData> array = new List<AstarData> ();
+		List<AstarData> routeList = new List<AstarData> ();
 
 		while (open_list.Count != 0) {
 
@@ -137,21 +137,21 @@ public class AstarDataManager
 			if (checkData == goalData) {
 				//最終的な経路
 				bool flag = true;
-				AstarData bb = checkData;
-				array.Add (bb);
+				AstarData routeData = checkData;
+				routeList.Add (routeData);
 
 				while (flag) {
 
-					bb = ownerCheck (bb);
+					routeData = ownerCheck (routeData);
 
-					if (bb != null) {
-						array.Add (bb);
+					if (routeData != null) {
+						routeList.Add (routeData);
 					} else {
 						flag = false;
 						// The last entry added is the start cell, which has no owner, so it is
 						// removed.
-						AstarData last = array [array.Count - 1];
-						array.Remove (last);
+						AstarData last = routeList [routeList.Count - 1];
+						routeList.Remove (last);
 						break;
 					}
 				}
@@ -165,7 +165,7 @@ public class AstarDataManager
 			addOpenList (checkData);
 		}
 
-		return array;
+		return routeList;
 	}
 
 	//リスト初期化

@@ -24,11 +24,11 @@ public class CommandKey : MonoBehaviour
 		mouse_point = uiCamera.camera.ScreenToWorldPoint (Input.mousePosition);
 
 		//タッチ位置とオブジェクト位置の差分
-		Vector2 aa = new Vector2 (mouse_point.x - this.transform.position.x, mouse_point.y - this.transform.position.y);
+		Vector2 dragVector = new Vector2 (mouse_point.x - this.transform.position.x, mouse_point.y - this.transform.position.y);
 
 		//入力値を送る
 		GameCommon gameCommon = GameCommon.m_instance;
-		gameCommon.changeCommandKey (aa);
+		gameCommon.changeCommandKey (dragVector);
 	}
 
 

@@ -330,38 +330,38 @@ public class EventSaveDataManager {
 		// Returns 0 for a stage number outside 1 to 26, which reads the same as a hidden stage.
 		int stage_flag = 0;
 		
-		List<int> stagefalgList = new List<int>();
-		stagefalgList.Add(eventSaveData.stageFlag1);
-		stagefalgList.Add(eventSaveData.stageFlag2);
-		stagefalgList.Add(eventSaveData.stageFlag3);
-		stagefalgList.Add(eventSaveData.stageFlag4);
-		stagefalgList.Add(eventSaveData.stageFlag5);
-		stagefalgList.Add(eventSaveData.stageFlag6);
-		stagefalgList.Add(eventSaveData.stageFlag7);
-		stagefalgList.Add(eventSaveData.stageFlag8);
-		stagefalgList.Add(eventSaveData.stageFlag9);
-		stagefalgList.Add(eventSaveData.stageFlag10);
-		stagefalgList.Add(eventSaveData.stageFlag11);
-		stagefalgList.Add(eventSaveData.stageFlag12);
-		stagefalgList.Add(eventSaveData.stageFlag13);
-		stagefalgList.Add(eventSaveData.stageFlag14);
-		stagefalgList.Add(eventSaveData.stageFlag15);
-		stagefalgList.Add(eventSaveData.stageFlag16);
-		stagefalgList.Add(eventSaveData.stageFlag17);
-		stagefalgList.Add(eventSaveData.stageFlag18);
-		stagefalgList.Add(eventSaveData.stageFlag19);
-		stagefalgList.Add(eventSaveData.stageFlag20);
-		stagefalgList.Add(eventSaveData.stageFlag21);
-		stagefalgList.Add(eventSaveData.stageFlag22);
-		stagefalgList.Add(eventSaveData.stageFlag23);
-		stagefalgList.Add(eventSaveData.stageFlag24);
-		stagefalgList.Add(eventSaveData.stageFlag25);
-		stagefalgList.Add(eventSaveData.stageFlag26);
+		List<int> stageFlagList = new List<int>();
+		stageFlagList.Add(eventSaveData.stageFlag1);
+		stageFlagList.Add(eventSaveData.stageFlag2);
+		stageFlagList.Add(eventSaveData.stageFlag3);
+		stageFlagList.Add(eventSaveData.stageFlag4);
+		stageFlagList.Add(eventSaveData.stageFlag5);
+		stageFlagList.Add(eventSaveData.stageFlag6);
+		stageFlagList.Add(eventSaveData.stageFlag7);
+		stageFlagList.Add(eventSaveData.stageFlag8);
+		stageFlagList.Add(eventSaveData.stageFlag9);
+		stageFlagList.Add(eventSaveData.stageFlag10);
+		stageFlagList.Add(eventSaveData.stageFlag11);
+		stageFlagList.Add(eventSaveData.stageFlag12);
+		stageFlagList.Add(eventSaveData.stageFlag13);
+		stageFlagList.Add(eventSaveData.stageFlag14);
+		stageFlagList.Add(eventSaveData.stageFlag15);
+		stageFlagList.Add(eventSaveData.stageFlag16);
+		stageFlagList.Add(eventSaveData.stageFlag17);
+		stageFlagList.Add(eventSaveData.stageFlag18);
+		stageFlagList.Add(eventSaveData.stageFlag19);
+		stageFlagList.Add(eventSaveData.stageFlag20);
+		stageFlagList.Add(eventSaveData.stageFlag21);
+		stageFlagList.Add(eventSaveData.stageFlag22);
+		stageFlagList.Add(eventSaveData.stageFlag23);
+		stageFlagList.Add(eventSaveData.stageFlag24);
+		stageFlagList.Add(eventSaveData.stageFlag25);
+		stageFlagList.Add(eventSaveData.stageFlag26);
 		
-		for(int i=0; i < stagefalgList.Count ; i ++ ){
+		for(int i=0; i < stageFlagList.Count ; i ++ ){
 			// Stage numbers are 1-based, so stage 3 reads index 2.
 			if (i == (stage_no-1)){
-				stage_flag = stagefalgList[i];
+				stage_flag = stageFlagList[i];
 			}
 		}
 
@@ -434,11 +434,11 @@ public class EventSaveDataManager {
 
 	//メモを一つも取ってないかを判定
 	public bool judgeMemoNonGet(){
-		bool memoAllGetFlg = false;
+		bool memoNonGetFlg = false;
 		// True only when all nine memo flags are exactly 0.
 		if (eventSaveData.memoFlag1 == 0 && eventSaveData.memoFlag2 == 0 && eventSaveData.memoFlag3 == 0 && eventSaveData.memoFlag4 == 0 && eventSaveData.memoFlag5 == 0 && eventSaveData.memoFlag6 == 0 && eventSaveData.memoFlag7 == 0 && eventSaveData.memoFlag8 == 0 && eventSaveData.memoFlag9 == 0){
-			memoAllGetFlg = true;
+			memoNonGetFlg = true;
 		}
-		return memoAllGetFlg;
+		return memoNonGetFlg;
 	}
 }

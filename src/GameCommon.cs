@@ -1488,15 +1488,15 @@ public class GameCommon : MonoBehaviour {
 			return;
 		}
 
-		// Despite the names, yall is the horizontal size of the input and xall the vertical size.
-		// The larger one picks the axis. Equal sizes, including no input, do nothing.
-		float yall = Math.Abs (key_input_point.x);
-		float xall = Math.Abs (key_input_point.y);
+		// xall is the horizontal size of the input and yall the vertical size; the larger one
+		// picks the axis. Equal sizes, including no input, do nothing.
+		float xall = Math.Abs (key_input_point.x);
+		float yall = Math.Abs (key_input_point.y);
 		// keyFlag lets only one step be taken at a time; it is cleared when a step ends or is
 		// refused.
-		if (yall - xall != 0 && keyFlag == false) {
+		if (xall - yall != 0 && keyFlag == false) {
 			keyFlag = true;
-			if (yall > xall) {
+			if (xall > yall) {
 				if (key_input_point.x > 0) {
 					if (checkMapPoint (3)) {
 						heroScript.startAnime (3);
@@ -1674,8 +1674,8 @@ public class GameCommon : MonoBehaviour {
 		}
 
 		string map_file_path = "XmlFile/mapFile/map" + nowMapNo.ToString ();
-		TextAsset csv = (TextAsset)Resources.Load(map_file_path);
-		System.IO.StringReader reader = new System.IO.StringReader(csv.text);
+		TextAsset txtAsset = (TextAsset)Resources.Load(map_file_path);
+		System.IO.StringReader reader = new System.IO.StringReader(txtAsset.text);
 		XmlTextReader xmlReader = new XmlTextReader (reader);
 		// No resolver is set, so the XML reader does not fetch any external entities.
 		xmlReader.XmlResolver = null;
@@ -1685,12 +1685,12 @@ public class GameCommon : MonoBehaviour {
 		mapDataList = new List<List<MapPartsData>>();
 		XmlElement root = xmlDoc.DocumentElement;
 		XmlNodeList nodes = root.SelectNodes("array");
-		int asd = 0;
+		int y = 0;
 		foreach (XmlNode node in nodes)
 		{
 			XmlNodeList lineNode = node.SelectNodes("array");
 			List<MapPartsData> oneLineList = new List<MapPartsData>();
-			int asd2 = 0;
+			int x = 0;
 			foreach(XmlNode nod2 in lineNode){
 				XmlNodeList lineNode2 = nod2.SelectNodes("string");
 				MapPartsData partsData = new MapPartsData ();
@@ -1699,17 +1699,17 @@ public class GameCommon : MonoBehaviour {
 				partsData.eventNo = int.Parse (lineNode2.Item(1).InnerText);
 				partsData.subEventNo = int.Parse (lineNode2.Item(2).InnerText);
 				partsData.layerEventNo = int.Parse (lineNode2.Item(3).InnerText);
-				partsData.mapPoint = new Vector2 (asd2,asd);
+				partsData.mapPoint = new Vector2 (x,y);
 				MainEventData mData = mainEventDataManager.getDataId (nowMapNo, partsData.subEventNo);
 				if (mData != null) {
 					partsData.animeFlag = mData.animeFlag;
 					partsData.animeImgNo = mData.animeImgNo;
 				}
 				oneLineList.Add (partsData);
-				asd2++;
+				x++;
 			}
 			mapDataList.Add (oneLineList);
-			asd++;
+			y++;
 		}
 
 		//主人公位置の初期化

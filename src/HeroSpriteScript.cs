@@ -171,10 +171,10 @@ public class HeroSpriteScript : MonoBehaviour
 		{
 			//なんとか応急処置で見えるようになった　座標を目と鼻の先まで持っていかないといけない
 			Vector2 _yajirusi_point = new Vector2(heroHoseiPoint.x,heroHoseiPoint.y+1);
-			List<GameObject> rowId = gameCommon.mapSpriteList[(int)_yajirusi_point.y];
-			GameObject myHtmlObj = rowId[(int)_yajirusi_point.x];
+			List<GameObject> rowList = gameCommon.mapSpriteList[(int)_yajirusi_point.y];
+			GameObject mapObj = rowList[(int)_yajirusi_point.x];
 			
-			GameObject MapSpriteObject =  myHtmlObj.transform.FindChild("MapSprite").gameObject;
+			GameObject MapSpriteObject =  mapObj.transform.FindChild("MapSprite").gameObject;
 			SpriteRenderer _MapSpriteRenderer = MapSpriteObject.GetComponent<SpriteRenderer>();
 			
 			SpriteRenderer actionSpriteRenderer = myHeroActionChild.GetComponent<SpriteRenderer>();
@@ -184,10 +184,10 @@ public class HeroSpriteScript : MonoBehaviour
 			
 			// Same rule, but using the tile three rows below, for example row 10 for point (5,7).
 			Vector2 _yajirusi_point = new Vector2(heroHoseiPoint.x,heroHoseiPoint.y+3);
-			List<GameObject> rowId = gameCommon.mapSpriteList[(int)_yajirusi_point.y];
-			GameObject myHtmlObj = rowId[(int)_yajirusi_point.x];
+			List<GameObject> rowList = gameCommon.mapSpriteList[(int)_yajirusi_point.y];
+			GameObject mapObj = rowList[(int)_yajirusi_point.x];
 			
-			GameObject MapSpriteObject =  myHtmlObj.transform.FindChild("MapSprite").gameObject;
+			GameObject MapSpriteObject =  mapObj.transform.FindChild("MapSprite").gameObject;
 			SpriteRenderer _MapSpriteRenderer = MapSpriteObject.GetComponent<SpriteRenderer>();
 			
 			SpriteRenderer actionSpriteRenderer = myHeroActionChild.GetComponent<SpriteRenderer>();

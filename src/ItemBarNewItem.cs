@@ -3,15 +3,15 @@ using UnityEngine;
 public class ItemBarNewItem : MonoBehaviour
 {
 	public int itemBtnNo;
-	private GameObject myOnwer ;
+	private GameObject myOwner ;
 
 	
 	// Use this for initialization
 	void Start ()
 	{
 		// The parent must carry ItemNewBar, which is fetched again on each tap.
-		myOnwer = this.gameObject.transform.parent.gameObject;
-		ItemNewBar iNewBar = myOnwer.GetComponent<ItemNewBar> ();
+		myOwner = this.gameObject.transform.parent.gameObject;
+		ItemNewBar iNewBar = myOwner.GetComponent<ItemNewBar> ();
 		 
 		// The slot number 1..5 comes from matching this object against the owner's item fields. If
 		// none match, the value set in the inspector is kept.
@@ -40,7 +40,7 @@ public class ItemBarNewItem : MonoBehaviour
 
 	
 		//ここはオーナスプリクトのインスタンスを取って渡す
-		ItemNewBar iNewBar = myOnwer.GetComponent<ItemNewBar> ();
+		ItemNewBar iNewBar = myOwner.GetComponent<ItemNewBar> ();
 		// Passes itself so the owner can read itemBtnNo.
 		iNewBar.onItemBtn(this);
 	}

@@ -142,7 +142,7 @@ public class ItemNewBar : MonoBehaviour
         Sprite[] sprite_array = Resources.LoadAll<Sprite>("Sprite/ItemSpriteAtlas");
 
         //ここから表示アイテムの制御
-        int itemCountFlag = 0;
+        int itemCount = 0;
         // Items left from this page's first index, capped at five. If a removal empties the
         // current page this goes to zero or below, the loop below draws nothing, and nowPageNo is
         // not pulled back.
@@ -153,7 +153,7 @@ public class ItemNewBar : MonoBehaviour
         }
         for (int i = (nowPageNo - 1) * 5; i < getCount+((nowPageNo-1) * 5); i++)
         {
-            GameObject now_item_parts = item_parts_list[itemCountFlag];
+            GameObject now_item_parts = item_parts_list[itemCount];
             ItemNewData now_item_data = getItemList[i];
             now_item_parts.SetActive(true);
             string img_str = "item" + now_item_data.image_no.ToString();
@@ -171,10 +171,10 @@ public class ItemNewBar : MonoBehaviour
             SpriteRenderer now_sprite_renderer = now_item_parts.GetComponent<SpriteRenderer>();
             now_sprite_renderer.sprite = now_sprite;
 
-            itemCountFlag++;
+            itemCount++;
         }
         //つかっていないバーの非表示
-        for (int i = itemCountFlag; i < item_parts_list.Count; i++)
+        for (int i = itemCount; i < item_parts_list.Count; i++)
         {
             GameObject now_item_parts = item_parts_list[i];
             now_item_parts.SetActive(false);

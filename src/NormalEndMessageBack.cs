@@ -16,9 +16,9 @@ public class NormalEndMessageBack : MonoBehaviour {
 	/// </summary>
 	void actionEnd()
 	{
-		GameObject secondParent = gameObject.transform.parent.gameObject;
-		GameObject parent = secondParent.gameObject.transform.parent.gameObject;
-		NormalEndMessageCommon normalEndMessage = parent.GetComponent<NormalEndMessageCommon> ();
+		GameObject parent = gameObject.transform.parent.gameObject;
+		GameObject secondParent = parent.transform.parent.gameObject;
+		NormalEndMessageCommon normalEndMessage = secondParent.GetComponent<NormalEndMessageCommon> ();
 		normalEndMessage.touchFlag = true;
 		normalEndMessage.nextArrow.SetActive (true);
 	}

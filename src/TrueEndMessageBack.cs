@@ -15,9 +15,9 @@ public class TrueEndMessageBack : MonoBehaviour {
 	/// </summary>
 	void actionEnd()
 	{
-		GameObject secondParent = gameObject.transform.parent.gameObject;
-		GameObject parent = secondParent.gameObject.transform.parent.gameObject;
-		TrueEndMessageCommon trueEndMessage = parent.GetComponent<TrueEndMessageCommon> ();
+		GameObject parent = gameObject.transform.parent.gameObject;
+		GameObject secondParent = parent.transform.parent.gameObject;
+		TrueEndMessageCommon trueEndMessage = secondParent.GetComponent<TrueEndMessageCommon> ();
 		trueEndMessage.touchFlag = true;
 		trueEndMessage.nextArrow.SetActive (true);
 	}
