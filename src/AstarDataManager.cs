@@ -42,7 +42,7 @@ public class AstarDataManager
 				MapPartsData mapPartsData = mapPartsY [j];
 
 				//湯気以外を格納していく ここでAstarData格納するか生成して格納するかでデバック時に生成
-				if (mapPartsData.eventNo == 0 || mapPartsData.eventNo == 2 || mapPartsData.eventNo == 4) {
+				if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_NON || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_STARTPOINT || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_MOVEAREA) {
 					AstarData data = new AstarData ();
 					data.cost = 0;
 					data.heuristic = 0;

@@ -214,7 +214,7 @@ public class GameCommon : MonoBehaviour {
 			toClear ();
 		}
 		// Tile types 0 and 1 never show the check button here.
-		if (checkData.eventNo == 0 || checkData.eventNo == 1) {
+		if (checkData.eventNo == DefinesCommon.MAIN_EVENT_NON || checkData.eventNo == DefinesCommon.MAIN_EVENT_WALL) {
 		
 		} else {
 			//6マップ目の最後のときは、時計は表示しない
@@ -235,7 +235,7 @@ public class GameCommon : MonoBehaviour {
 	public void endActionOther1(){
 		//エラア変更後の操作
 		HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
-		heroScript.changeCharaDir(3);
+		heroScript.changeCharaDir(DefinesCommon.STAT_MOVE_RIGHT);
 
 		gameStatus = 0;
 		nextCommon ();
@@ -929,13 +929,13 @@ public class GameCommon : MonoBehaviour {
 
 		} else {
 			//3-8 家の説明
-			if (nowMapNo == 2 && checkData.eventNo == 7) {
+			if (nowMapNo == 2 && checkData.eventNo == DefinesCommon.MAIN_EVENT_ITEMGET) {
 				Animator anime = tutoView.GetComponent<Animator> ();
 				anime.Play ("tutoaction3");
 			}
 			// Type 8 goes on only when the item state matches id2_no: 0 or 2 need the item owned
 			// (itemOwnJudge), 1 uses itemOwnNoEquipJudge. Otherwise nothing happens.
-			if (checkData.eventNo == 8) {
+			if (checkData.eventNo == DefinesCommon.MAIN_EVENT_ITEMUSE) {
 				//アイテム持っている必要がある場合
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				ItemNewData itemData = itemDataManager.getDataId (nowMapNo, event_data.id_no);
@@ -948,7 +948,7 @@ public class GameCommon : MonoBehaviour {
 					myAudioPlayManager.playSe (event_data.onSe);
 					checkCommon ();
 				}
-			} else if (checkData.eventNo == 9) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_MES_ITEMUSE) {
 				//条件付きアイテムイベント
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				ItemNewData itemData = itemDataManager.getDataId (nowMapNo, event_data.id_no);
@@ -963,7 +963,7 @@ public class GameCommon : MonoBehaviour {
 					// Input stays off while MessageScene is loaded additively on top.
 					UnityEngine.Application.LoadLevelAdditive("MessageScene");
 				}
-			} else if (checkData.eventNo == 17) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_OTHEREVENT_ITEMUSE) {
 				//条件付きアイテムイベント（分岐）
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				ItemNewData itemData = itemDataManager.getDataId (nowMapNo, event_data.id_no);
@@ -979,7 +979,7 @@ public class GameCommon : MonoBehaviour {
 					event_data = mainEventDataManager.getDataId (nowMapNo, event_data.id2_no);
 					checkCommon ();
 				}
-			} else if (checkData.eventNo == 14) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_ACTION_ITEMUSE) {
 				//アイテム使う場所に行く
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				ItemNewData itemData = itemDataManager.getDataId (nowMapNo, event_data.id_no);
@@ -993,7 +993,7 @@ public class GameCommon : MonoBehaviour {
 					//アイテムを使う
 					startItemUseAction ();
 				}
-			} else if (checkData.eventNo == 7) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_ITEMGET) {
 				//アイテムの入手
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				if (event_data.onSe == 1) {
@@ -1004,18 +1004,18 @@ public class GameCommon : MonoBehaviour {
 				ItemNewData getItemData = itemDataManager.getDataId (nowMapNo, event_data.id_no);
 				itemBar.itemGet (getItemData);
 				checkCommon ();
-			} else if (checkData.eventNo == 10) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_MESSAGE) {
 				//メッセージ表示イベント
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				myAudioPlayManager.playSe (event_data.onSe);
 				commandKeyView.GetComponent<BoxCollider2D> ().enabled = false;
 				UnityEngine.Application.LoadLevelAdditive("MessageScene");
-			} else if (checkData.eventNo == 0 || checkData.eventNo == 6) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_NON || checkData.eventNo == DefinesCommon.MAIN_EVENT_NORMAL) {
 				//アクション変更
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				myAudioPlayManager.playSe (event_data.onSe);
 				checkCommon ();
-			} else if (checkData.eventNo == 11) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_SECRET) {
 				//暗号メモ
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				if (event_data.onSe == 1) {
@@ -1025,12 +1025,12 @@ public class GameCommon : MonoBehaviour {
 				// goes on underneath the memo.
 				UnityEngine.Application.LoadLevelAdditive("SecretMemoScene");
 				checkCommon ();
-			} else if (checkData.eventNo == 12) {
+			} else if (checkData.eventNo == DefinesCommon.MAIN_EVENT_SC_HINT) {
 				//ヒントメモ
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				myAudioPlayManager.playSe (event_data.onSe);
 				UnityEngine.Application.LoadLevelAdditive("HintScene");
-			}else if(checkData.eventNo == 16){
+			}else if(checkData.eventNo == DefinesCommon.MAIN_EVENT_FIRSTPERSON){
 				//ラストシーンへ移動
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				// Only stages 2, 3 and 4 with id_no 1 lead to the first-person scene; other type
@@ -1042,7 +1042,7 @@ public class GameCommon : MonoBehaviour {
 					commandKeyView.GetComponent<BoxCollider2D> ().enabled = false;
 					UnityEngine.Application.LoadLevelAdditive ("FirstPersonScene1");
 				}
-			}else if(checkData.eventNo == 13){
+			}else if(checkData.eventNo == DefinesCommon.MAIN_EVENT_COUNT){
 				//ボタンゲーム
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				myAudioPlayManager.playSe (event_data.onSe);
@@ -1106,7 +1106,7 @@ public class GameCommon : MonoBehaviour {
 				}else if(nowMapNo == 8){
 				
 				}
-			}else if(checkData.eventNo == 15){
+			}else if(checkData.eventNo == DefinesCommon.MAIN_EVENT_SWITCH){
 				//順番ボタンイベント
 				event_data = mainEventDataManager.getDataId (nowMapNo, checkData.subEventNo);
 				myAudioPlayManager.playSe (event_data.onSe);
@@ -1120,7 +1120,7 @@ public class GameCommon : MonoBehaviour {
 				foreach (List<MapPartsData> list1_s in mapDataList) {
 					foreach (MapPartsData mapPartsData in list1_s) {
 						//15のタイプのみ
-						if (mapPartsData.eventNo == 15) {
+						if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_SWITCH) {
 							MainEventData eventData = mainEventDataManager.getDataId (nowMapNo, mapPartsData.subEventNo);
 
 							btnClickDic.Add (eventData.id2_no.ToString (), eventData.id_no.ToString ());
@@ -1156,7 +1156,7 @@ public class GameCommon : MonoBehaviour {
 						checkCommon ();
 					}
 				}
-			}else if(checkData.eventNo == 18){
+			}else if(checkData.eventNo == DefinesCommon.MAIN_EVENT_EX){
 				if (nowMapNo == 6 && checkData.subEventNo == 7) {
 					//6-7 ドア開く
 					myAudioPlayManager.playSe (6);
@@ -1231,7 +1231,7 @@ public class GameCommon : MonoBehaviour {
 	/// </summary>
 	void mapChangeImg(int dir){
 		//バグが出ていたので、下に表示されているイベント画像だけを出す。
-		if (dir == 0) {
+		if (dir == DefinesCommon.STAT_MOVE_UP) {
 			HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
 			List<GameObject> list1_s = mapSpriteList[(int)heroScript.heroHoseiPoint.y-1];
 			GameObject target_obj = list1_s [(int)heroScript.heroHoseiPoint.x];
@@ -1239,9 +1239,9 @@ public class GameCommon : MonoBehaviour {
 			GameObject mapSpriteObj = target_obj.transform.FindChild ("MapSprite").gameObject;
 			SpriteRenderer mapSpriteRenderer = mapSpriteObj.GetComponent<SpriteRenderer> ();
 			heroRenderer.sortingOrder = mapSpriteRenderer.sortingOrder+1;
-		} else if (dir == 1) {
-		} else if (dir == 2) {
-		} else if (dir == 3) {
+		} else if (dir == DefinesCommon.STAT_MOVE_DOWN) {
+		} else if (dir == DefinesCommon.STAT_MOVE_LEFT) {
+		} else if (dir == DefinesCommon.STAT_MOVE_RIGHT) {
 		}
 		moveStat = dir;
 		// 32 is one tile in world units.
@@ -1255,13 +1255,13 @@ public class GameCommon : MonoBehaviour {
 
 		Vector2 checkPoint = new Vector2(0,0);
 		HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
-		if (dir == 0) {
+		if (dir == DefinesCommon.STAT_MOVE_UP) {
 			checkPoint = new Vector2( heroScript.heroHoseiPoint.x,heroScript.heroHoseiPoint.y - 1);
-		} else if (dir == 1) {
+		} else if (dir == DefinesCommon.STAT_MOVE_DOWN) {
 			checkPoint = new Vector2( heroScript.heroHoseiPoint.x,heroScript.heroHoseiPoint.y + 1);
-		} else if (dir == 2) {
+		} else if (dir == DefinesCommon.STAT_MOVE_LEFT) {
 			checkPoint = new Vector2( heroScript.heroHoseiPoint.x - 1,heroScript.heroHoseiPoint.y);
-		} else if (dir == 3) {
+		} else if (dir == DefinesCommon.STAT_MOVE_RIGHT) {
 			checkPoint = new Vector2( heroScript.heroHoseiPoint.x + 1,heroScript.heroHoseiPoint.y);
 		}
 		checkStat = dir;
@@ -1289,10 +1289,10 @@ public class GameCommon : MonoBehaviour {
 			// check_dir limits the directions from which the tile can be entered: 4 means any, 0–3
 			// means exactly that direction, 5 means left or right only, 6 means up or down only.
 			// Any other direction blocks the step.
-			if (mData.check_dir == 4 ||
+			if (mData.check_dir == DefinesCommon.STAT_CHECK_ALL ||
 			mData.check_dir == dir ||
-			(mData.check_dir == 5 && (dir == 2 || dir == 3)) ||
-			(mData.check_dir == 6 && (dir == 0 || dir == 1))
+			(mData.check_dir == DefinesCommon.STAT_CHECK_LR && (dir == DefinesCommon.STAT_MOVE_LEFT || dir == DefinesCommon.STAT_MOVE_RIGHT)) ||
+			(mData.check_dir == DefinesCommon.STAT_CHECK_UD && (dir == DefinesCommon.STAT_MOVE_UP || dir == DefinesCommon.STAT_MOVE_DOWN))
 			) {} else {
 				keyFlag = false;
 				return moveFlag;
@@ -1302,7 +1302,7 @@ public class GameCommon : MonoBehaviour {
 		checkBtn.SetActive (false);
 		moveAfterCheckFlag = false;
 		//イベントチェック
-		if (mapPartsData.eventNo == 0) {
+		if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_NON) {
 			//移動先に画像を置く、ボタンを表示
 			mapChangeImg(dir);
 			if (mData != null) {
@@ -1310,14 +1310,14 @@ public class GameCommon : MonoBehaviour {
 				moveAfterCheckFlag = true;
 			}
 			moveFlag = true;
-		} else if (mapPartsData.eventNo == 2) {
+		} else if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_STARTPOINT) {
 			//移動先に画像を置く
 			mapChangeImg(dir);
 			moveFlag = true;
-		} else if (mapPartsData.eventNo == 1) {
+		} else if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_WALL) {
 			//壁
 			keyFlag = false;
-		} else if (mapPartsData.eventNo == 3) {
+		} else if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_CLEARPOINT) {
 			//クリア
 			if (nowMapNo < 25) {
 				//ステージ移動分岐
@@ -1326,33 +1326,33 @@ public class GameCommon : MonoBehaviour {
 					cameraAnime.Play ("camera_clear3");
 					heroScript.heroHoseiPoint = new Vector2 (heroScript.heroHoseiPoint.x - 1, heroScript.heroHoseiPoint.y);
 					heroLayerSetting ();
-					heroScript.changeCharaDir (6);
+					heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_CLEAR2);
 				} else if (nowMapNo == 18) {
 					Animator cameraAnime = Camera.main.GetComponent<Animator> ();
 					cameraAnime.Play ("camera_clear2");
 					heroScript.heroHoseiPoint = new Vector2 (heroScript.heroHoseiPoint.x + 1, heroScript.heroHoseiPoint.y);
 					heroLayerSetting ();
-					heroScript.changeCharaDir (7);
+					heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_CLEAR3);
 				} else {
 					Animator cameraAnime = Camera.main.GetComponent<Animator> ();
 					cameraAnime.Play ("camera_clear1");
 					heroScript.heroHoseiPoint = new Vector2 (heroScript.heroHoseiPoint.x, heroScript.heroHoseiPoint.y-1);
 					heroLayerSetting ();
-					heroScript.changeCharaDir (5);
+					heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_CLEAR1);
 				}
 			} else if (nowMapNo == 25) {
 				//ステージクリアへ移動
 			}
 			toClear ();
-		} else if (mapPartsData.eventNo == 6 || mapPartsData.eventNo == 7 || mapPartsData.eventNo == 10 
-			|| mapPartsData.eventNo == 11 || mapPartsData.eventNo == 9 || mapPartsData.eventNo == 12
-			|| mapPartsData.eventNo == 13 || mapPartsData.eventNo == 14 || mapPartsData.eventNo == 15
-			|| mapPartsData.eventNo == 16 || mapPartsData.eventNo == 17) {
+		} else if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_NORMAL || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_ITEMGET || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_MESSAGE 
+			|| mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_SECRET || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_MES_ITEMUSE || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_SC_HINT
+			|| mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_COUNT || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_ACTION_ITEMUSE || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_SWITCH
+			|| mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_FIRSTPERSON || mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_OTHEREVENT_ITEMUSE) {
 			// These types block the step and offer the check button instead.
 			keyFlag = false;
 			checkBtn.SetActive (true);
 			checkData = mapPartsData;
-		} else if (mapPartsData.eventNo == 8) {
+		} else if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_ITEMUSE) {
 			// Here type 8 only checks the item state (the Check variants); the Judge variants in
 			// onCheckBtn decide whether it goes on. id2_no 2 without the item lets the hero walk
 			// through with no button.
@@ -1372,14 +1372,14 @@ public class GameCommon : MonoBehaviour {
 			} else {
 				keyFlag = false;
 			}
-		} else if (mapPartsData.eventNo == 4) {
+		} else if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_MOVEAREA) {
 			//マップ移動
 			//ボタンは表示しない
 			checkData = mapPartsData;
 			// Area exits switch the area at once, without a walking step.
 			moveNormalMap ();
 			keyFlag = false;
-		} else if (mapPartsData.eventNo == 18) {
+		} else if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_EX) {
 			
 		}
 		return moveFlag;
@@ -1410,13 +1410,13 @@ public class GameCommon : MonoBehaviour {
 		if (moveFlag) {
 			float MOVE = 2;
 			moveCnt-=MOVE;
-			if (moveStat == 0) {
+			if (moveStat == DefinesCommon.STAT_MOVE_UP) {
 				heroSprite.transform.position = new Vector2 (heroSprite.transform.position.x,heroSprite.transform.position.y + MOVE);
-			} else if (moveStat == 1) {
+			} else if (moveStat == DefinesCommon.STAT_MOVE_DOWN) {
 				heroSprite.transform.position = new Vector2 (heroSprite.transform.position.x,heroSprite.transform.position.y - MOVE);
-			} else if (moveStat == 2) {
+			} else if (moveStat == DefinesCommon.STAT_MOVE_LEFT) {
 				heroSprite.transform.position = new Vector2 (heroSprite.transform.position.x - MOVE,heroSprite.transform.position.y);
-			} else if (moveStat == 3) {
+			} else if (moveStat == DefinesCommon.STAT_MOVE_RIGHT) {
 				heroSprite.transform.position = new Vector2 (heroSprite.transform.position.x + MOVE,heroSprite.transform.position.y);
 			}
 			// The camera follows the hero, with z kept at -10 so it stays in front of the 2D
@@ -1425,13 +1425,13 @@ public class GameCommon : MonoBehaviour {
 			// The grid point is updated only after the pixel move is done, so heroHoseiPoint
 			// always names a tile the hero has fully reached.
 			if (moveCnt <= 0) {
-				if (moveStat == 0) {
+				if (moveStat == DefinesCommon.STAT_MOVE_UP) {
 					heroScript.heroHoseiPoint = new Vector2 (heroScript.heroHoseiPoint.x, heroScript.heroHoseiPoint.y-1);
-				} else if (moveStat == 1) {
+				} else if (moveStat == DefinesCommon.STAT_MOVE_DOWN) {
 					heroScript.heroHoseiPoint = new Vector2 (heroScript.heroHoseiPoint.x, heroScript.heroHoseiPoint.y+1);
-				} else if (moveStat == 2) {
+				} else if (moveStat == DefinesCommon.STAT_MOVE_LEFT) {
 					heroScript.heroHoseiPoint = new Vector2 (heroScript.heroHoseiPoint.x -1, heroScript.heroHoseiPoint.y);
-				} else if (moveStat == 3) {
+				} else if (moveStat == DefinesCommon.STAT_MOVE_RIGHT) {
 					heroScript.heroHoseiPoint = new Vector2 (heroScript.heroHoseiPoint.x + 1, heroScript.heroHoseiPoint.y);
 				}
 				heroLayerSetting ();
@@ -1477,7 +1477,7 @@ public class GameCommon : MonoBehaviour {
 			commandKeyView.GetComponent<BoxCollider2D> ().enabled = false;
 			UnityEngine.Application.LoadLevelAdditive("GameOverScene");
 			gameStatus = 1;
-			heroScript.changeCharaDir (4);
+			heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_OVER);
 		}
 		// conma is 0 on exactly one frame per tenth, so this fires once when the clock reads 90.0.
 		if (nowMapNo == 15 && second == 90 && limitConma == 0 && conma == 0) {
@@ -1498,30 +1498,30 @@ public class GameCommon : MonoBehaviour {
 			keyFlag = true;
 			if (xall > yall) {
 				if (key_input_point.x > 0) {
-					if (checkMapPoint (3)) {
-						heroScript.startAnime (3);
+					if (checkMapPoint (DefinesCommon.STAT_MOVE_RIGHT)) {
+						heroScript.startAnime (DefinesCommon.STAT_MOVE_RIGHT);
 					} else {
-						heroScript.changeCharaDir (3);
+						heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_RIGHT);
 					}
 				} else {
-					if (checkMapPoint (2)) {
-						heroScript.startAnime (2);
+					if (checkMapPoint (DefinesCommon.STAT_MOVE_LEFT)) {
+						heroScript.startAnime (DefinesCommon.STAT_MOVE_LEFT);
 					} else {
-						heroScript.changeCharaDir (2);
+						heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_LEFT);
 					}
 				}
 			} else {
 				if (key_input_point.y > 0) {
-					if (checkMapPoint (0)) {
-						heroScript.startAnime (0);
+					if (checkMapPoint (DefinesCommon.STAT_MOVE_UP)) {
+						heroScript.startAnime (DefinesCommon.STAT_MOVE_UP);
 					} else {
-						heroScript.changeCharaDir (0);
+						heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_UP);
 					}
 				} else {
-					if (checkMapPoint (1)) {
-						heroScript.startAnime (1);
+					if (checkMapPoint (DefinesCommon.STAT_MOVE_DOWN)) {
+						heroScript.startAnime (DefinesCommon.STAT_MOVE_DOWN);
 					} else {
-						heroScript.changeCharaDir (1);
+						heroScript.changeCharaDir (DefinesCommon.STAT_MOVE_DOWN);
 					}
 				}
 			}
@@ -1651,7 +1651,7 @@ public class GameCommon : MonoBehaviour {
 				MapPartsData mData = list2_s [x];
 				// Places the hero on the target area's type 4 tile whose subEventNo equals the
 				// entry number.
-				if (mData.eventNo == 4 && mData.subEventNo == moveTo) {
+				if (mData.eventNo == DefinesCommon.MAIN_EVENT_MOVEAREA && mData.subEventNo == moveTo) {
 					HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
 					// Turns the absolute data row into a row within the area.
 					heroScript.heroHoseiPoint = new Vector2 (mData.mapPoint.x,mData.mapPoint.y - mapchip_y * nowAreaNo);
@@ -1717,7 +1717,7 @@ public class GameCommon : MonoBehaviour {
 			foreach (MapPartsData mapPartsData in list1_s) {
 				// Every type 2 tile places the hero, so the last one in the file decides the
 				// start. Its event entry's id2_no sets the first facing, except on stage 26.
-				if (mapPartsData.eventNo == 2) {
+				if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_STARTPOINT) {
 					HeroSpriteScript heroScript = heroSpriteChild.GetComponent<HeroSpriteScript> ();
 					heroScript.heroHoseiPoint = new Vector2 (mapPartsData.mapPoint.x,mapPartsData.mapPoint.y - mapchip_y * nowAreaNo);
 					Vector2 pos = heroSprite.transform.position;
@@ -1749,7 +1749,7 @@ public class GameCommon : MonoBehaviour {
 		foreach (List<MapPartsData> list1_s in mapDataList) {
 			foreach (MapPartsData mapPartsData in list1_s) {
 				// The last type 2 tile becomes checkData, the same rule that placed the hero.
-				if (mapPartsData.eventNo == 2) {
+				if (mapPartsData.eventNo == DefinesCommon.MAIN_EVENT_STARTPOINT) {
 					checkData = mapPartsData;
 				}
 			}

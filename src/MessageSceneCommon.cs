@@ -37,7 +37,7 @@ public class MessageSceneCommon : MonoBehaviour {
         SpriteRenderer mesSprite = mesBox.GetComponent<SpriteRenderer>();
         string imgStr = string.Empty;
         // Status 9 events take their text from id2_no instead of id_no.
-        if (game_common.event_data.event_status != 9)
+        if (game_common.event_data.event_status != DefinesCommon.MAIN_EVENT_MES_ITEMUSE)
         {
             imgStr = "mes" + game_common.nowMapNo.ToString() + "_" + game_common.event_data.id_no.ToString() + "_" + mesIndex.ToString();
         }
@@ -58,7 +58,7 @@ public class MessageSceneCommon : MonoBehaviour {
             mesSprite.sprite = now_sprite;
             mesAnime = true;
             string animeStr = "messageAnime1";
-            if(game_common.event_data.event_status != 9)
+            if(game_common.event_data.event_status != DefinesCommon.MAIN_EVENT_MES_ITEMUSE)
             {
                 // Animation "messageAnime{id2_no}" is used except for status 9 events, which use
                 // "messageAnime1".
@@ -81,7 +81,7 @@ public class MessageSceneCommon : MonoBehaviour {
                 game_common.gameStatus = 0;
 
                 // Status 9 events do not call checkCommon when the message closes.
-                if (game_common.event_data.event_status != 9)
+                if (game_common.event_data.event_status != DefinesCommon.MAIN_EVENT_MES_ITEMUSE)
                 {
                     game_common.checkCommon();
                 }

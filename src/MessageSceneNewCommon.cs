@@ -69,7 +69,7 @@ public class MessageSceneNewCommon : MonoBehaviour {
         // throws.
         List<List<string>> spot_data = speak_text_list[game_common.nowMapNo - 1];
         List<string> spot_talk;
-        if (game_common.event_data.event_status != 9)
+        if (game_common.event_data.event_status != DefinesCommon.MAIN_EVENT_MES_ITEMUSE)
         {
             spot_talk = spot_data[game_common.event_data.id_no - 1];
         }
@@ -108,7 +108,7 @@ public class MessageSceneNewCommon : MonoBehaviour {
 
                 // As in the image-based message box, status 9 events skip checkCommon when
                 // closing.
-                if (game_common.event_data.event_status != 9)
+                if (game_common.event_data.event_status != DefinesCommon.MAIN_EVENT_MES_ITEMUSE)
                 {
                     game_common.checkCommon();
                 }
