@@ -43,9 +43,9 @@ public class GameOverSceneBack : MonoBehaviour
 		
 		
 		var _mesText = mesText.GetComponent<Text>();
-		// The int overload of Random.Range excludes its upper bound, so this yields 0..9, one
-		// index per entry. The bound must match the list length if lines are added or removed.
-		int rndIndex = UnityEngine.Random.Range(0, 10);
+		// The int overload of Random.Range excludes its upper bound, so this yields one index per
+		// entry.
+		int rndIndex = UnityEngine.Random.Range(0, myMesList.Count);
 		_mesText.text = myMesList[rndIndex];
 	}
 	

@@ -26,9 +26,9 @@ public class StageClearSceneBack : MonoBehaviour {
 		List<string> stage_clearMessList = new List<string>{"これで今日は平和です","ナイストイレ！","自由だ！","急がば回れってね","朝、牛乳飲まなくてよかった！",
 			"も、もう１駅行けたぜ？","も、もう少し我慢できたぜ？","勝った！このビッグウェーブに！","ナイストイレ！","プレイヤー様、ありがとうございます！"};
 		Text text = mesText.GetComponent<Text> ();
-		// The integer Random.Range excludes its max, so 0 to 9 covers all ten messages. One
-		// message is listed twice, so it comes up twice as often.
-		int num = Random.Range (0, 10);
+		// The integer Random.Range excludes its max, so this covers every message. One message
+		// is listed twice, so it comes up twice as often.
+		int num = Random.Range (0, stage_clearMessList.Count);
 		text.text = stage_clearMessList [num];
 	}
 	
