@@ -8,9 +8,9 @@ public class TrueEndCommon : MonoBehaviour {
 	void Start () {
 		//ツイッター用画像を用意
 		Sprite sp = Resources.Load<Sprite> ("Sprite/EndingParts/trueimg");
-		Texture2D t2 = sp.texture;
+		Texture2D texture = sp.texture;
 		// EncodeToPNG needs the sprite texture to be readable.
-		byte[] bytes = t2.EncodeToPNG ();
+		byte[] bytes = texture.EncodeToPNG ();
 		File.WriteAllBytes(Application.persistentDataPath + "/tweetimg.png", bytes);
 	}
 	
